@@ -43,6 +43,8 @@ public class Menu : MonoBehaviour
 		interstitial = GameObject.Find ("AdmobVNTISInterstitialObject").GetComponent ("AdmobVNTIS_Interstitial") as AdmobVNTIS_Interstitial;
 
         LOADING = 0;
+        // A drift round that timed out leaves TIME_OUT at 1; every round comes back through here.
+        DriftMode.TIME_OUT = 0;
         // Keeps the device screen awake for the whole session, not only the menu.
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
