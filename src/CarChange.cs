@@ -21,15 +21,15 @@ public class CarChange : MonoBehaviour
 
 	void Update () 
 	{
-		if(selectScreen==true && Input.GetMouseButtonUp(0))
+		if(selectScreen==true && Input.GetMouseButtonUp(0) && Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit))
 		{
-			if(Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit)) if(hit.collider.gameObject==NEXT)
+			if(hit.collider.gameObject==NEXT)
 			{
 				cars[current].SetActive(false);
 				current=(current+1)%cars.Length;
 				cars[current].SetActive(true);
 			}
-			if(Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit)) if(hit.collider.gameObject==SELECT)
+			if(hit.collider.gameObject==SELECT)
 			{
 				selectScreen=false;
 				NEXT.SetActive(false);
