@@ -203,8 +203,9 @@ namespace UnityEngine
 				float near = 0, far = nearest;
 				for (int i = 0; i < 3; i++)
 				{
-					float o = ray.origin[i], d = ray.direction[i], t1 = (box.min[i] - o) / d, t2 = (box.max[i] - o) / d;
+					float o = ray.origin[i], d = ray.direction[i];
 					if (d == 0) { if (o < box.min[i] || o > box.max[i]) far = -1; continue; }
+					float t1 = (box.min[i] - o) / d, t2 = (box.max[i] - o) / d;
 					near = Math.Max(near, Math.Min(t1, t2));
 					far = Math.Min(far, Math.Max(t1, t2));
 				}
@@ -395,8 +396,9 @@ namespace UnityEngine
 				body.transform.position = body.transform.position + body.velocity * Time.deltaTime;
 			}
 			var now = new HashSet<(Collider, Collider)>();
+			List<BoxCollider> boxes = Live<BoxCollider>();
 			foreach (BoxCollider a in Live<Rigidbody>().Select(r => r.GetComponent<BoxCollider>()).Where(c => c != null))
-				foreach (BoxCollider b in Live<BoxCollider>())
+				foreach (BoxCollider b in boxes)
 					if (a.gameObject != b.gameObject && (a.isTrigger || b.isTrigger) && a.Overlaps(b) && !now.Contains((b, a)) && now.Add((a, b)) && !touching.Contains((a, b)))
 					{
 						Each(a.gameObject.components, "OnTriggerEnter", b);
