@@ -85,7 +85,7 @@ public class DriftMode : MonoBehaviour {
 		score_gui = (GUIText) score_gui.GetComponent<GUIText>();
 		score_gui.guiText.text="Score:"+CURRENT_SCORE;
 		time_gui = (GUIText) time_gui.GetComponent<GUIText>();
-		time_gui.guiText.text="Time:"+minute+":"+(int)second;
+		time_gui.guiText.text="Time:"+minute+":"+((int)second).ToString("00");
 	
 		// Below one second, borrow a minute: 1:00.4 becomes 0:59.
 		if(second<1 && minute>0){

@@ -19,12 +19,14 @@ public class Menu : MonoBehaviour
 	public	int AREA_SELECT;
 	public  GUISkin main;
     private int LOADING;
+    private string level;
+    private float loadAt;
     AdmobVNTIS_Interstitial interstitial;
 
 	void OnGUI ()
 	{
-		// LOADING is set to 1 just before a scene load so a full-screen box covers the menu while
-		// the ad and load run.
+		// LOADING is set to 1 on a mode tap so a full-screen box covers the menu while the ad shows
+		// and until the scene loads.
 		if(LOADING == 1)
 		{
 			GUI.skin = main;
@@ -52,6 +54,13 @@ public class Menu : MonoBehaviour
 
 	void Update()
 	{
+        // The chosen scene loads 3.2 seconds after the mode tap; until then the menu takes no taps.
+        if (LOADING == 1)
+        {
+            if (Time.time >= loadAt) Application.LoadLevel(level);
+            return;
+        }
+
         if (AREA_SELECT == 1)
         {
 
@@ -63,10 +72,8 @@ public class Menu : MonoBehaviour
                     LOADING = 1;
 
                     interstitial.showInterstitialImmediately();
-                    // Blocks the main thread for 3.2 seconds before loading, so nothing else in
-                    // the game updates during that time.
-                    System.Threading.Thread.Sleep(3200);
-                    Application.LoadLevel("GAME_DAY");
+                    level = "GAME_DAY";
+                    loadAt = Time.time + 3.2f;
                 }
 
             }
@@ -79,8 +86,8 @@ public class Menu : MonoBehaviour
                     LOADING = 1;
 
                     interstitial.showInterstitialImmediately();
-                    System.Threading.Thread.Sleep(3200);
-                    Application.LoadLevel("GAME_NIGHT");
+                    level = "GAME_NIGHT";
+                    loadAt = Time.time + 3.2f;
                 }
 
             }
@@ -93,8 +100,8 @@ public class Menu : MonoBehaviour
                     LOADING = 1;
 
                     interstitial.showInterstitialImmediately();
-                    System.Threading.Thread.Sleep(3200);
-                    Application.LoadLevel("DRIFT_MODE");
+                    level = "DRIFT_MODE";
+                    loadAt = Time.time + 3.2f;
                 }
 
             }

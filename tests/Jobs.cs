@@ -41,6 +41,9 @@ public class Jobs
 		Assert.False(Shown("DAY") || Shown("DRIFT"));
 		Play(null, "tap Start_Game", "tap DRIFT");
 		Assert.Contains("[ad]", output.ToString());
+		Assert.Equal("MENU", PlayerLoop.scene);
+		Assert.Contains("Box ", GUI.drawn);
+		Play(null, "wait 3.2");
 		Assert.Equal("DRIFT_MODE", PlayerLoop.scene);
 	}
 
@@ -190,7 +193,7 @@ public class Jobs
 	[Fact]
 	public void AfterADriftRoundTimesOutHomeStillAnswersInAFreeRide()
 	{
-		Play("DRIFT_MODE", "tap SELECT", "wait 180", "tap 10 10", "tap Start_Game", "tap DAY", "tap SELECT");
+		Play("DRIFT_MODE", "tap SELECT", "wait 180", "tap 10 10", "tap Start_Game", "tap DAY", "wait 3.2", "tap SELECT");
 		Assert.Equal("GAME_DAY", PlayerLoop.scene);
 		Play(null, "tap HOME");
 		Assert.Equal("MENU", PlayerLoop.scene);
