@@ -23,7 +23,7 @@ public class Collect : MonoBehaviour
             {
                 TEXTS.FINDS = TEXTS.FINDS +1;
 
-                AudioSource.PlayClipAtPoint(Click, new Vector3(Camera.main.transform.position.x, Camera.main.transform.position.y, Camera.main.transform.position.z));
+                AudioSource.PlayClipAtPoint(Click, Camera.main.transform.position);
                 Destroy(gameObject);
             }
         }

@@ -72,9 +72,9 @@ public class DriftMode : MonoBehaviour {
 				MOBILE2.SetActive(false);
 				END_score_gui1.guiText.enabled=true;
 				END_score_gui2.guiText.enabled=true;
-				END_score_gui1 = (GUIText) END_score_gui1.GetComponent<GUIText>();
+				END_score_gui1 = END_score_gui1.GetComponent<GUIText>();
 				END_score_gui1.guiText.text="Current Score:"+CURRENT_SCORE;
-				END_score_gui2 = (GUIText) END_score_gui2.GetComponent<GUIText>();
+				END_score_gui2 = END_score_gui2.GetComponent<GUIText>();
 				END_score_gui2.guiText.text="Best Score:"+BEST_SCORE;
 				if(CURRENT_SCORE>BEST_SCORE){
 						BEST_SCORE=CURRENT_SCORE;
@@ -82,9 +82,9 @@ public class DriftMode : MonoBehaviour {
 					}
 			
 			}
-		score_gui = (GUIText) score_gui.GetComponent<GUIText>();
+		score_gui = score_gui.GetComponent<GUIText>();
 		score_gui.guiText.text="Score:"+CURRENT_SCORE;
-		time_gui = (GUIText) time_gui.GetComponent<GUIText>();
+		time_gui = time_gui.GetComponent<GUIText>();
 		time_gui.guiText.text="Time:"+minute+":"+((int)second).ToString("00");
 	
 		// Below one second, borrow a minute: 1:00.4 becomes 0:59.

@@ -38,7 +38,7 @@ public class LightButton : MonoBehaviour
 			if(Physics.Raycast(Ray, out hit)) if(hit.collider.gameObject == gameObject)
 			{
 				LIGHT_Control=!LIGHT_Control;
-				AudioSource.PlayClipAtPoint(Click,new Vector3(Cameras.transform.position.x,Cameras.transform.position.y,Cameras.transform.position.z));
+				AudioSource.PlayClipAtPoint(Click,Cameras.position);
 				CarControllerV2.headLightsOn =LIGHT_Control;
 			}	
 		}

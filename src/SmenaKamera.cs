@@ -31,8 +31,6 @@ public class SmenaKamera : MonoBehaviour
 	
 	void Update () 
 	{
-		bool sd = true;
-
         Timer = Timer + Time.deltaTime;
         // Shows an interstitial roughly every 80 seconds of play; Timer is public and can be
         // preset in the inspector.
@@ -55,7 +53,7 @@ public class SmenaKamera : MonoBehaviour
 		}
 
 
-		if(camera1.enabled==false&camera2.enabled==sd)
+		if(camera1.enabled==false&camera2.enabled==true)
 		{
 			VIEW =2;
 			// In drift mode the second camera is switched off again on the frame after it is
@@ -77,7 +75,7 @@ public class SmenaKamera : MonoBehaviour
 		}
 
 
-		if(camera1.enabled==sd&camera2.enabled==false)
+		if(camera1.enabled==true&camera2.enabled==false)
 		{
 			VIEW =1;
 		}
@@ -85,12 +83,12 @@ public class SmenaKamera : MonoBehaviour
 
 		// Taps are ignored once TIME_OUT is set, leaving the dirt script to handle the tap that
 		// returns to the menu.
-		if(Input.GetMouseButtonUp(0) & camera1.enabled == sd & camera2.enabled == false & DriftMode.TIME_OUT == 0)
+		if(Input.GetMouseButtonUp(0) & camera1.enabled == true & camera2.enabled == false & DriftMode.TIME_OUT == 0)
 		{
 			Ray Rayss = camera1.ScreenPointToRay(Input.mousePosition);
 			if(Physics.Raycast(Rayss, out hits)) if(hits.collider.gameObject == HOME)
 			{
-				AudioSource.PlayClipAtPoint(Click,new Vector3(camera1.transform.position.x,camera1.transform.position.y,camera1.transform.position.z));
+				AudioSource.PlayClipAtPoint(Click,camera1.transform.position);
 				DriftMode.DRIFT_MODE=0;
 				Application.LoadLevel(0);	
 				return;
@@ -98,13 +96,13 @@ public class SmenaKamera : MonoBehaviour
 		}
 
 
-		if(Input.GetMouseButtonUp(0) & camera1.enabled == false & camera2.enabled == sd & DriftMode.TIME_OUT == 0)
+		if(Input.GetMouseButtonUp(0) & camera1.enabled == false & camera2.enabled == true & DriftMode.TIME_OUT == 0)
 		{
 			Ray Rayss = camera2.ScreenPointToRay(Input.mousePosition);
 			if(Physics.Raycast(Rayss, out hits)) if(hits.collider.gameObject == BUTTON_2)
 			{
 				// The click sound plays at camera1 even when camera2 is the active view.
-				AudioSource.PlayClipAtPoint(Click,new Vector3(camera1.transform.position.x,camera1.transform.position.y,camera1.transform.position.z));
+				AudioSource.PlayClipAtPoint(Click,camera1.transform.position);
 				camera2.enabled = !camera2.enabled;
 				camera1.enabled =!camera1.enabled;
 				return;
@@ -113,12 +111,12 @@ public class SmenaKamera : MonoBehaviour
 
 		// BUTTON_1 is checked after the BUTTON_2 branch returns, so a toggle cannot be undone in
 		// the same frame.
-		if(Input.GetMouseButtonUp(0) & camera1.enabled == sd & camera2.enabled == false & DriftMode.TIME_OUT == 0)
+		if(Input.GetMouseButtonUp(0) & camera1.enabled == true & camera2.enabled == false & DriftMode.TIME_OUT == 0)
 		{
 			Ray Rayss = camera1.ScreenPointToRay(Input.mousePosition);
 			if(Physics.Raycast(Rayss, out hits)) if(hits.collider.gameObject == BUTTON_1)
 			{
-				AudioSource.PlayClipAtPoint(Click,new Vector3(camera1.transform.position.x,camera1.transform.position.y,camera1.transform.position.z));
+				AudioSource.PlayClipAtPoint(Click,camera1.transform.position);
 				camera2.enabled = !camera2.enabled;
 				camera1.enabled =!camera1.enabled;
 			}

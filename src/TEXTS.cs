@@ -22,16 +22,14 @@ public class TEXTS : MonoBehaviour
 
 	void OnGUI () 
 	{ 
-		bool sd = true;
-
 		//Welcome Screen
 
 		if(WELCOME==0)
 		{
-			if(CarChange.selectScreen==sd&DriftMode.DRIFT_MODE==1) if (GUI.Button(new Rect(Screen.width/2-250, Screen.height/2-200, 500,300),"Welcome to Drift Mode! \n\n\n You need : \n\n\n Driftout and earn points! \n\n Get driving experience! \n\n\n Good luck!"))
+			if(CarChange.selectScreen==true&DriftMode.DRIFT_MODE==1) if (GUI.Button(new Rect(Screen.width/2-250, Screen.height/2-200, 500,300),"Welcome to Drift Mode! \n\n\n You need : \n\n\n Driftout and earn points! \n\n Get driving experience! \n\n\n Good luck!"))
 			WELCOME =1;
 
-			if(CarChange.selectScreen==sd&DriftMode.DRIFT_MODE==0) if (GUI.Button(new Rect(Screen.width/2-250, Screen.height/2-200, 500,300),"Welcome to Buggy simulator 2015! \n\n\n Features : \n\n\n Explore the world! \n\n Collect all the hidden objects! \n\n Get driving experience! \n\n\n Good luck!"))
+			if(CarChange.selectScreen==true&DriftMode.DRIFT_MODE==0) if (GUI.Button(new Rect(Screen.width/2-250, Screen.height/2-200, 500,300),"Welcome to Buggy simulator 2015! \n\n\n Features : \n\n\n Explore the world! \n\n Collect all the hidden objects! \n\n Get driving experience! \n\n\n Good luck!"))
 			WELCOME =1;
 		}
 
@@ -49,7 +47,7 @@ public class TEXTS : MonoBehaviour
 				GUI.Button(new Rect(0,Screen.height/2-140,300,100),"");
 				// The total of 50 is fixed in the text and does not count the pickups in the
 				// scene.
-				GUI.Label(new Rect(20,Screen.height/2-120,340,260),""+"Find Objects "+FINDS+"/50");						
+				GUI.Label(new Rect(20,Screen.height/2-120,340,260),"Find Objects "+FINDS+"/50");						
 			}	
 		}
 	}

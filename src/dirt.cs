@@ -5,7 +5,6 @@ public class dirt : MonoBehaviour
 	public GameObject ok_button;
 	public GameObject dirts;
 	public GameObject car;
-	private RaycastHit hits;
 
 	void Start () 
 	{		
@@ -22,10 +21,9 @@ public class dirt : MonoBehaviour
 
 		// The integer overload returns 0 to 9, so dust spawns on about one frame in ten, and only
 		// between speeds 1 and 50.
-		float ran = Random.Range(0,10);
-		if (ran == 1 & CarControllerV2.Speed > 1 & CarControllerV2.Speed < 50)
+		if (Random.Range(0,10) == 1 & CarControllerV2.Speed > 1 & CarControllerV2.Speed < 50)
 		{
-			GameObject gameobject = Instantiate(dirts, car.transform.position, transform.rotation) as GameObject;
+			Instantiate(dirts, car.transform.position, transform.rotation);
 		}
 	}
 }
