@@ -20,7 +20,7 @@ public class DriftMode : MonoBehaviour {
 	public GameObject MOBILE2;
 	public GameObject ok_button;
 	public static int DRIFT_MODE=0;
-	private RaycastHit hits;
+	private RaycastHit hit;
 
 	// Use this for initialization
 	void Start () {
@@ -57,9 +57,9 @@ public class DriftMode : MonoBehaviour {
 	void Update () {
 		if(Input.GetMouseButtonUp(0)){
 			Ray ray = Camera.main.ScreenPointToRay (Input.mousePosition);
-			if (Physics.Raycast(ray, out hits))
+			if (Physics.Raycast(ray, out hit))
 			{
-				if(hits.collider.gameObject==ok_button){
+				if(hit.collider.gameObject==ok_button){
 						Application.LoadLevel(0);
 				}
 			}

@@ -33,9 +33,9 @@ public class LightButton : MonoBehaviour
 		
 		if(Input.GetMouseButtonUp(0))
 		{
-			Ray Ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 			// Only a tap that hits this object's own collider toggles the lights.
-			if(Physics.Raycast(Ray, out hit)) if(hit.collider.gameObject == gameObject)
+			if(Physics.Raycast(ray, out hit)) if(hit.collider.gameObject == gameObject)
 			{
 				LIGHT_Control=!LIGHT_Control;
 				AudioSource.PlayClipAtPoint(Click,Cameras.position);

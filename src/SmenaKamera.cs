@@ -7,7 +7,7 @@ using UnityEngine;
 public class SmenaKamera : MonoBehaviour 
 {
 //Buttons & Sound
-	private RaycastHit hits;
+	private RaycastHit hit;
 	public	AudioClip Click;
 	public	static int VIEW=1;
 	public	Camera camera1;
@@ -85,8 +85,8 @@ public class SmenaKamera : MonoBehaviour
 		// returns to the menu.
 		if(Input.GetMouseButtonUp(0) & camera1.enabled == true & camera2.enabled == false & DriftMode.TIME_OUT == 0)
 		{
-			Ray Rayss = camera1.ScreenPointToRay(Input.mousePosition);
-			if(Physics.Raycast(Rayss, out hits)) if(hits.collider.gameObject == HOME)
+			Ray ray = camera1.ScreenPointToRay(Input.mousePosition);
+			if(Physics.Raycast(ray, out hit)) if(hit.collider.gameObject == HOME)
 			{
 				AudioSource.PlayClipAtPoint(Click,camera1.transform.position);
 				DriftMode.DRIFT_MODE=0;
@@ -98,8 +98,8 @@ public class SmenaKamera : MonoBehaviour
 
 		if(Input.GetMouseButtonUp(0) & camera1.enabled == false & camera2.enabled == true & DriftMode.TIME_OUT == 0)
 		{
-			Ray Rayss = camera2.ScreenPointToRay(Input.mousePosition);
-			if(Physics.Raycast(Rayss, out hits)) if(hits.collider.gameObject == BUTTON_2)
+			Ray ray = camera2.ScreenPointToRay(Input.mousePosition);
+			if(Physics.Raycast(ray, out hit)) if(hit.collider.gameObject == BUTTON_2)
 			{
 				// The click sound plays at camera1 even when camera2 is the active view.
 				AudioSource.PlayClipAtPoint(Click,camera1.transform.position);
@@ -113,8 +113,8 @@ public class SmenaKamera : MonoBehaviour
 		// the same frame.
 		if(Input.GetMouseButtonUp(0) & camera1.enabled == true & camera2.enabled == false & DriftMode.TIME_OUT == 0)
 		{
-			Ray Rayss = camera1.ScreenPointToRay(Input.mousePosition);
-			if(Physics.Raycast(Rayss, out hits)) if(hits.collider.gameObject == BUTTON_1)
+			Ray ray = camera1.ScreenPointToRay(Input.mousePosition);
+			if(Physics.Raycast(ray, out hit)) if(hit.collider.gameObject == BUTTON_1)
 			{
 				AudioSource.PlayClipAtPoint(Click,camera1.transform.position);
 				camera2.enabled = !camera2.enabled;
