@@ -7,11 +7,11 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Each test plays a scene of the example through the stand-in's frames, as the player would.
-public class Jobs
+public class GameTests
 {
 	readonly StringWriter output = new StringWriter();
 
-	public Jobs()
+	public GameTests()
 	{
 		Console.SetOut(output);
 		Scenes.Register();
